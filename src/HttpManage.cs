@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// Sends commands as HttpNpde coroutines and is attached to the UIRoot object on first use.
+/// </summary>
+public class HttpManage : MonoBehaviour
+{
+    private static HttpManage _instance;
+
+    /// <summary>
+    /// These commands skip the 0.5 s repeat filter.
+    /// </summary>
+    private List<string> ExcludeCMD = new List<string> { "9002", "4006", "3001", "8001" };
+
+    private Dictionary<string, HttpNpde> List = new Dictionary<string, HttpNpde>();
+
+    private Dictionary<string, float> OldSend = new Dictionary<string, float>();
+
+    public static HttpManage instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = UIRoot.instance.gameObject.AddComponent<HttpManage>();
+            }
+            return _instance;
+        }
+    }
+
+    public void execute(string cmd, Dictionary<string, string> data = null, Action callBack = null, Action erroe = null)
+    {
+        // Find gives null for unlisted commands, so the filter applies to all of them.
+        if (string.IsNullOrEmpty(ExcludeCMD.Find((string i) => i == cmd)))
+        {
+            if (OldSend.ContainsKey(cmd))
+            {
+                // A repeat within 0.5 s is dropped without calling either callback, and the stored
+                // time is not refreshed.
+                if (UnityEngine.Time.time - OldSend[cmd] <= 0.5f) //0.5秒内的重复请求忽略
+                {
+                    return;
+                }
+                OldSend[cmd] = UnityEngine.Time.time;
+            }
+            else
+            {
+                OldSend.Add(cmd, Time.time);
+            }
+        }
+        HttpNpde httpNpde = null;
+        if (!List.ContainsKey(cmd))
+        {
+            httpNpde = new HttpNpde();   
+        }
+        else
+        {
+            httpNpde = List[cmd];
+        }
+        httpNpde.Command = cmd;
+        // One HttpNpde per command is reused, so a new send replaces its callbacks.
+        List[cmd] = httpNpde;
+        StartCoroutine(httpNpde.Send(data, callBack, erroe));
+    }
+
+    public void remove(string cmd)
+    {
+        List.Remove(cmd);
+    }
+}

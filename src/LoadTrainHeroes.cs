@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+using wage;
+
+public class LoadTrainHeroes:DataDecoding
+{
+    public LoadTrainHeroes()
+	{
+	}
+
+    public override void Analysis(LitJson.JsonData value, Dictionary<string, string> obj)
+    {
+        ModelData modeldata = wage.FrameCore.instance.Model.getModel<ModelData>();
+
+        for (int i = 0; i < value.Count; i++)
+        {
+            LitJson.JsonData jd = value[i];
+            TrainHeroVO herovo = TrainHeroVO.createVO(jd);
+            // The Id check looks in heroList; trainherolist itself is not checked before adding.
+            if (!modeldata.heroList.Any(k => k.Id == herovo.Id))
+            {
+                modeldata.trainherolist.Add(herovo);
+            }
+
+        }
+    }
+
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using wage;
+
+public class SilentAckD:DataDecoding 
+{
+    public SilentAckD()
+	{
+	}
+
+    /// <summary>
+    /// This reply changes no client state; the payload is not read.
+    /// </summary>
+    public override void Analysis(LitJson.JsonData value, Dictionary<string, string> obj)
+    {
+    }
+
+}
