@@ -13,8 +13,8 @@ public class LockHeroStatus:DataDecoding
 
         if (obj["ptype"] == "0")
         {
-            // An empty payload keeps the current hero object. Either way, its Status becomes 2.
-            if (value.Count > 0)
+            // An empty or missing payload keeps the current hero object. Either way, its Status becomes 2.
+            if (value != null && value.Count > 0)
             {
                 modeldata.HeroindexVO = HeroVO.createVO(value, modeldata.HeroindexVO);
             }

@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
-using DG.Tweening;
 
 using wage;
 

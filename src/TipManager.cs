@@ -127,7 +127,7 @@ public class TipManager : ICycle {
 	}
 
 	/// <summary>
-	/// Reuses a pooled tip of the same TipClass; if the pool has none, no tip is shown.
+	/// Reuses a pooled tip of the same TipClass; if the pool has none, a new tip of that class is made.
 	/// </summary>
 	private void openTip() {
 		if (this.indexTip)	return;
@@ -137,6 +137,10 @@ public class TipManager : ICycle {
 		if (this.tipPool.ContainsKey(api.TipClass)) {
 			this.indexTip = this.tipPool[api.TipClass];
 			this.tipPool.Remove(api.TipClass);
+		} else {
+			GameObject go = new GameObject(api.TipClass);
+			go.AddComponent<RectTransform>();
+			this.indexTip = go.AddComponent(Type.GetType(api.TipClass)) as TipBase;
 		}
 		if(this.indexTip) {
 			FrameCore.instance.View.getLayer(PanelLayer.Tip).addChild(this.indexTip.gameObject);

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// A node of a list laid out by Unit.setGridListData.
+/// </summary>
+public interface IAudoLayoutNode
+{
+    void SetData(VO vo, Action<VO> clickBack);
+}
