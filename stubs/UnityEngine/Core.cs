@@ -120,12 +120,9 @@ namespace UnityEngine
         internal GameObject Copy(Transform parent)
         {
             GameObject go = new GameObject(name) { layer = layer, activeSelf = activeSelf };
-            foreach (Component c in components)
-            {
-                Component n = c.Clone();
-                go.Attach(n);
-            }
-            go.transform.children.Clear();
+            go.components.Clear();
+            go.transform = null;
+            foreach (Component c in components) go.Attach(c.Clone());
             go.transform.SetParent(parent);
             foreach (Transform child in transform.children.ToList()) child.gameObject.Copy(go.transform);
             return go;

@@ -18,7 +18,15 @@ namespace UnityEngine
         internal static void Call(object target, string method)
         {
             MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            m?.Invoke(target, null);
+            try { m?.Invoke(target, null); }
+            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+        }
+
+        /// <summary>As in the engine, a routine that throws is logged and stopped.</summary>
+        static bool Step(IEnumerator routine)
+        {
+            try { return routine.MoveNext(); }
+            catch (Exception e) { Debug.LogError(e); return false; }
         }
 
         /// <summary>Forgets every scene object and restarts the clock.</summary>
@@ -45,7 +53,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live) Call(b, "Update");
             foreach (MonoBehaviour b in live)
                 foreach (IEnumerator r in b.routines.ToList())
-                    if (!r.MoveNext()) b.routines.Remove(r);
+                    if (!Step(r)) b.routines.Remove(r);
             foreach (Graphic g in live.OfType<Graphic>().Where(g => g.materialDirty)) g.Rebuild(CanvasUpdate.PreRender);
         }
 
