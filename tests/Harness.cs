@@ -47,6 +47,7 @@ public static class H
         foreach (Type t in typeof(GameMain).Assembly.GetTypes())
             t.GetField("_instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)?.SetValue(null, null);
         Engine.Reset();
+        Thread.Sleep(100); // lets the last test's requests land before they are forgotten
         lock (server.requests) { server.requests.Clear(); server.queries.Clear(); }
         server.replies = new JObject();
         Reply("1001", login);
