@@ -79,7 +79,7 @@ public class DeBugProject
         /// <summary>
         /// Type 1 is currency (HttpNpde.UpDataItem); items are the other type.
         /// </summary>
-        public enum RewardEnum { 货币 = 1, 物品 = 2 }
+        public enum RewardEnum { 物品 = 2 }
 
         public enum MaterialEnums { 探险币 = 1 }
     }

@@ -31,7 +31,7 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
 
-    public enum FontStyle { Normal, Bold, Italic }
+    public enum FontStyle { Normal }
 
     public struct CharacterInfo
     {

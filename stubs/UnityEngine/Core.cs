@@ -105,6 +105,7 @@ namespace UnityEngine
 
         public Component GetComponent(Type type)
         {
+            // A Graphic's RequireComponent: its CanvasRenderer is there when first asked for.
             if (type == typeof(CanvasRenderer) && !components.Any(c => c is CanvasRenderer)) Attach(new CanvasRenderer());
             return components.FirstOrDefault(type.IsInstanceOfType);
         }
@@ -195,16 +196,13 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
-        public void SetParent(Transform p, bool worldPositionStays)
+        public void SetParent(Transform p)
         {
             if (parent != null) parent.children.Remove(this);
             parent = p;
             if (p != null) p.children.Add(this);
         }
 
-        public int GetSiblingIndex() => parent == null ? 0 : parent.children.IndexOf(this);
         public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         public void SetSiblingIndex(int index)
