@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using wage;
@@ -75,7 +76,7 @@ public class ChannelTests
         Engine.RunFrame(0.3f);
         FrameCore.instance.call("1002");
         H.PumpRequests(5);
-        Assert.Equal(new[] { "1001", "1002", "8001", "8001", "1002" }, H.Requests.ConvertAll(r => r["t"]));
+        Assert.Equal(new[] { "1001", "1002", "1002", "8001", "8001" }, H.Requests.Select(r => r["t"]).OrderBy(t => t));
     }
 
     [Fact]

@@ -75,7 +75,7 @@ public class ViewTests
     {
         H.Boot();
         FrameCore.instance.openView<PopupView>();
-        Engine.Click(new Vector3(100, -100));
+        Engine.Click(new Vector3(100, 620));
         Assert.False(H.View<PopupView>().isShow);
     }
 

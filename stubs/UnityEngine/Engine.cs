@@ -104,8 +104,8 @@ namespace UnityEngine
     {
         public static Camera main { get; } = new Camera();
 
-        /// <summary>The UI's world space is laid out in screen units.</summary>
-        public Vector3 ScreenToWorldPoint(Vector3 p) => p;
+        /// <summary>Screen pixels (bottom-left origin, y up) onto the UI's world, laid out in screen units with the screen's top-left at the origin.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 p) => new Vector3(p.x, p.y - Screen.height, p.z);
     }
 
     public static class Input
