@@ -109,6 +109,8 @@ public class AssetBundlConfig : MonoBehaviour
         if (AB == null)
         {
             Debug.Log("Name:" + File.Name + "  加载失败");
+            // It was counted by FileCount but gets no manifest coroutine, so it leaves the count.
+            abCount--;
             return;
         }
 
@@ -121,6 +123,8 @@ public class AssetBundlConfig : MonoBehaviour
 
         // Each bundle's manifest sits beside it, named as the bundle plus ".manifest".
         StartCoroutine(LoadManifest(AB.GetInstanceID(), File.Directory + "/" + File.Name + ".manifest"));
+        // Only its names are needed, and a bundle still loaded can't be loaded by the next SaveConfig.
+        AB.Unload(false);
     }
     /// <summary>
     /// 保存AB包配置
@@ -154,10 +158,10 @@ public class AssetBundlConfig : MonoBehaviour
     IEnumerator LoadManifest(int key, string url)
     {
         WWW w = new WWW(url);
+        // A failed request has no text, so its bundle is dropped below and still counted.
         if (w.error != null)
         {
             Debug.Log(w.error);
-            yield break;
         }
         while (!w.isDone)
         {

@@ -73,13 +73,16 @@ public class EventManager
 	{
 		if (eventList.ContainsKey(eventName))
 		{
-			// Count is reread each pass: a listener added during dispatch also runs, and removing
-			// one shifts later listeners down an index.
+			// Count is reread each pass: a listener added during dispatch also runs, and one removed
+			// before its turn does not.
 			for (int i = 0; i < eventList[eventName].Count; i++)
 			{
 				Action<FrameEvent> action = eventList[eventName][i];
 				// Each listener gets its own FrameEvent instance.
 				action(new FrameEvent(eventName, data));
+				// A listener that removed itself, or one before it, shifted the rest down an index.
+				if (i >= eventList[eventName].Count || eventList[eventName][i] != action)
+					i--;
 			}
 		}
 	}

@@ -49,17 +49,10 @@ public class HttpManage : MonoBehaviour
                 OldSend.Add(cmd, Time.time);
             }
         }
-        HttpNpde httpNpde = null;
-        if (!List.ContainsKey(cmd))
-        {
-            httpNpde = new HttpNpde();   
-        }
-        else
-        {
-            httpNpde = List[cmd];
-        }
+        // Each send has its own HttpNpde, so a send still in flight keeps its callbacks; List holds
+        // the latest one per command.
+        HttpNpde httpNpde = new HttpNpde();
         httpNpde.Command = cmd;
-        // One HttpNpde per command is reused, so a new send replaces its callbacks.
         List[cmd] = httpNpde;
         StartCoroutine(httpNpde.Send(data, callBack, erroe));
     }

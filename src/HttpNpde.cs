@@ -69,24 +69,31 @@ public class HttpNpde
 
 		WWW w = new WWW(_url, form.data, headers);
 
-        // A node flagged as failed, or whose start is older than maxWaitTime, is unregistered and
-        // its callbacks dropped.
-        if (this._failure || UnityEngine.Time.time - Common.maxWaitTime > this.time)
-        {
-            HttpManage.instance.remove(Command);
-            _callback = null;
-            _errorback = null;
-            yield break;
-        }
-
         while (!w.isDone)
         {
+            // A node flagged as failed, or still waiting maxWaitTime after its start, is unregistered
+            // and its callbacks dropped.
+            if (this._failure || UnityEngine.Time.time - Common.maxWaitTime > this.time)
+            {
+                HttpManage.instance.remove(Command);
+                _callback = null;
+                _errorback = null;
+                yield break;
+            }
             yield return new WaitForEndOfFrame();
         }
 
+        // A request that failed, or an error status, runs only the error callback.
         if (w.error != null)
         {
             Debug.LogError(w.error);
+            if (_errorback != null)
+            {
+                _errorback();
+            }
+            _callback = null;
+            _errorback = null;
+            yield break;
         }
 
 		// The body must be JSON with a numeric "ret".
@@ -162,7 +169,7 @@ public class HttpNpde
             // when the reply has none.
             wage.FrameCore.instance.dispatchEvent("ServerData_" + Command, Unit.hasKey(value, "data") ? value["data"] : null);
         }
-        // Cleared so a reused node keeps no previous handlers.
+        // Cleared so the node keeps no handlers once its reply is handled.
         _callback = null;
         _errorback = null;
     }

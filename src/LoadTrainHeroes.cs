@@ -16,8 +16,8 @@ public class LoadTrainHeroes:DataDecoding
         {
             LitJson.JsonData jd = value[i];
             TrainHeroVO herovo = TrainHeroVO.createVO(jd);
-            // The Id check looks in heroList; trainherolist itself is not checked before adding.
-            if (!modeldata.heroList.Any(k => k.Id == herovo.Id))
+            // Heroes already in heroList or trainherolist are not added.
+            if (!modeldata.heroList.Any(k => k.Id == herovo.Id) && !modeldata.trainherolist.Any(k => k.Id == herovo.Id))
             {
                 modeldata.trainherolist.Add(herovo);
             }

@@ -1,5 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 using wage;
@@ -66,8 +70,12 @@ public class ChannelTests
         H.Boot();
         FrameCore.instance.call("1002");
         FrameCore.instance.call("1002");
-        FrameCore.instance.call("8001", H.F("type", "4"));
-        FrameCore.instance.call("8001", H.F("type", "4"));
+        // Two sends of one command in flight together each get their own callback.
+        string seen = "";
+        FrameCore.instance.call("8001", H.F("type", "4"), () => seen += "1");
+        FrameCore.instance.call("8001", H.F("type", "4"), () => seen += "2");
+        H.Pump(() => seen.Length == 2);
+        Assert.Equal("12", string.Concat(seen.OrderBy(c => c)));
         H.PumpRequests(4);
         Engine.RunFrame(0.3f);
         FrameCore.instance.call("1002");
@@ -77,6 +85,30 @@ public class ChannelTests
         FrameCore.instance.call("1002");
         H.PumpRequests(5);
         Assert.Equal(new[] { "1001", "1002", "1002", "8001", "8001" }, H.Requests.Select(r => r["t"]).OrderBy(t => t));
+    }
+
+    [Fact]
+    public void A_reply_after_the_wait_limit_is_dropped_and_a_network_error_runs_the_error_callback()
+    {
+        H.Boot();
+        TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+        slow.Start();
+        Common.serviceUrl = "http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port + "/";
+        string seen = "";
+        FrameCore.instance.call("1002", null, () => seen += "ok", () => seen += "error");
+        Engine.RunFrame(Common.maxWaitTime + 1);
+        using (TcpClient client = slow.AcceptTcpClient())
+        {
+            Thread.Sleep(100);
+            client.GetStream().Read(new byte[4096], 0, 4096);
+            client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 9\r\n\r\n{\"ret\":0}"));
+            for (int i = 0; i < 100; i++) { Engine.RunFrame(0.001f); Thread.Sleep(1); }
+        }
+        slow.Stop();
+        Assert.Equal("", seen);
+        FrameCore.instance.call("1002", null, () => seen += "ok", () => seen += "error");
+        H.Pump(() => seen != "");
+        Assert.Equal("error", seen);
     }
 
     [Fact]

@@ -146,7 +146,10 @@ public class HeroTests
         Assert.Equal((1, 2), (m.heroMentorLit.Count, m.heroDiscipleList.Count));
         H.Call("4006", "{'ret':0,'data':{'Id':8}}");
         Assert.Equal(8, m.previewHero.Id);
-        H.Call("4103", "{'ret':0,'data':[{'Id':2,'PType':0,'Data':{'Id':2}},{'Id':9,'PType':0,'Data':{'Id':9}}]}");
+        string train = "{'ret':0,'data':[{'Id':2,'PType':0,'Data':{'Id':2}},{'Id':9,'PType':0,'Data':{'Id':9}}]}";
+        H.Call("4103", train);
+        Engine.RunFrame(1);
+        H.Call("4103", train);
         Assert.Equal(9, m.trainherolist.Single().hero.Id);
     }
 
@@ -294,8 +297,9 @@ public class AdventureTests
         int before = H.Requests.Count;
         H.Call("9005", "{'ret':0}");
         H.Call("9007", "{'ret':0,'data':{'AdvenId':3}}");
-        H.PumpRequests(before + 4);
+        // Checked before the 9001 it asks for is answered, with the old list's AdvenId.
         Assert.Equal((3, 99999), (m.user.AdvenId, m.user.NewValue));
+        H.PumpRequests(before + 4);
         Assert.Equal(new[] { "9001", "9002", "9005", "9007" }, H.Requests.Skip(before).Select(r => r["t"]).OrderBy(t => t));
     }
 

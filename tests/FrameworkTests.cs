@@ -119,6 +119,14 @@ public class EventTests
         Assert.Equal(new[] { "a1", "bx", "bx" }, seen);
         Assert.True(EventManager.instance.hasEvent("x", b));
         Assert.False(EventManager.instance.hasEvent("x", a));
+        seen.Clear();
+        Action<FrameEvent> once = null;
+        once = e => { seen.Add("once"); FrameCore.instance.removeEvent("z", once); };
+        FrameCore.instance.addEvent("z", once);
+        FrameCore.instance.addEvent("z", b);
+        FrameCore.instance.dispatchEvent("z");
+        FrameCore.instance.dispatchEvent("z");
+        Assert.Equal(new[] { "once", "bz", "bz" }, seen);
     }
 }
 

@@ -18,13 +18,20 @@ public class AssetBundleConfigTests
         File.WriteAllText(dir + "/a.bundle.meta", "guid: 1");
         File.WriteAllText(dir + "/sub/b.bundle", "assets/c.png\n");
         File.WriteAllText(dir + "/sub/b.bundle.manifest", "Hashes: none\n");
+        File.WriteAllBytes(dir + "/sub/c.bundle", new byte[] { 0 });
         Application.persistentDataPath = dir;
-        new GameObject("tool").AddComponent<AssetBundlConfig>().SaveConfig(dir);
+        AssetBundlConfig tool = new GameObject("tool").AddComponent<AssetBundlConfig>();
         string output = dir + "/persistentDataPath.xml";
-        H.Pump(() => File.Exists(output));
-        JObject config = JObject.Parse(File.ReadAllText(output));
-        Assert.Equal("1.0.0", (string)config["version"]);
-        Assert.Equal(JArray.Parse("[{'name':'a.bundle','reslist':['assets/a.png','assets/b.prefab']}]").ToString(), config["abList"].ToString());
+        // The second run loads the same bundles again.
+        for (int run = 0; run < 2; run++)
+        {
+            File.Delete(output);
+            tool.SaveConfig(dir);
+            H.Pump(() => File.Exists(output));
+            JObject config = JObject.Parse(File.ReadAllText(output));
+            Assert.Equal("1.0.0", (string)config["version"]);
+            Assert.Equal(JArray.Parse("[{'name':'a.bundle','reslist':['assets/a.png','assets/b.prefab']}]").ToString(), config["abList"].ToString());
+        }
     }
 }
 

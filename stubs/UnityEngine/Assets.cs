@@ -131,20 +131,29 @@ namespace UnityEngine
         static string Id(string reference) => reference.Trim('{', '}', ' ').Split(':')[1].Trim();
     }
 
-    /// <summary>A stand-in bundle is a text file of its asset paths, one a line.</summary>
+    /// <summary>
+    /// A stand-in bundle is a text file of its asset paths, one a line. As in the engine, a bundle
+    /// still loaded can't be loaded again until it is unloaded.
+    /// </summary>
     public class AssetBundle : Object
     {
+        static readonly HashSet<string> loaded = new HashSet<string>();
         string[] names;
+        string path;
 
         public static AssetBundle LoadFromFile(string path)
         {
-            if (!File.Exists(path)) return null;
+            path = Path.GetFullPath(path);
+            if (!File.Exists(path) || loaded.Contains(path)) return null;
             byte[] data = File.ReadAllBytes(path);
             if (data.Contains((byte)0)) return null;
-            return new AssetBundle { name = Path.GetFileName(path), names = Encoding.UTF8.GetString(data).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray() };
+            loaded.Add(path);
+            return new AssetBundle { path = path, name = Path.GetFileName(path), names = Encoding.UTF8.GetString(data).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray() };
         }
 
         public string[] GetAllAssetNames() => names;
+
+        public void Unload(bool unloadAllLoadedObjects) => loaded.Remove(path);
     }
 
     public class WWWForm
