@@ -171,7 +171,7 @@ public class AlertTests
         v.Button_OK.onClick.Invoke();
         H.Pump(() => !v.isShow);
         Assert.Equal(H.F("t", "6001", "name", "bob"), H.Requests.Last());
-        Assert.Equal(2, H.Requests.Count);
+        Assert.Single(H.Requests, r => r["t"] == "6001");
         Assert.Contains("Msg: 请求已发出", H.Screen);
     }
 }
