@@ -136,7 +136,7 @@ public class HeroEquipAssignDecoding : DataDecoding{
                 if (m.heroList.Any(k => k.Id == equip.HeroId))
                 {
                     //#装备配置
-                    HeroProfessionAPI a = (Config.instance.getApiNode("1a303c53321fa6c0c2481f125f9e3ea5", m.heroList.First(k => k.Id == equip.HeroId).CId)) as HeroProfessionAPI;
+                    HeroProfessionAPI a = Config.instance.getApiNode(Config.HeroProfession, m.heroList.First(k => k.Id == equip.HeroId).CId) as HeroProfessionAPI;
                     equip.HeroName = a != null ? a.Name : m.heroList.First(k => k.Id == equip.HeroId).Name;
                 }
             }

@@ -47,7 +47,7 @@ public class TipManager : ICycle {
 	 * @param obj 数据
 	 */
 	public void addTip(int tipID,GameObject go,object obj = null) {
-		TipAPI api = Config.instance.getApiNode("1eab470a6f707b92e15040773251a746", tipID) as TipAPI;
+		TipAPI api = Config.instance.getApiNode(Config.Tip, tipID) as TipAPI;
 		if(api == null)	return;
 
 		addBoxCollider(go);
@@ -132,7 +132,7 @@ public class TipManager : ICycle {
 	private void openTip() {
 		if (this.indexTip)	return;
 
-		TipAPI api = Config.instance.getApiNode("1eab470a6f707b92e15040773251a746", (int)this.tipList[this.indexGOID][0]) as TipAPI;
+		TipAPI api = Config.instance.getApiNode(Config.Tip, (int)this.tipList[this.indexGOID][0]) as TipAPI;
 
 		if (this.tipPool.ContainsKey(api.TipClass)) {
 			this.indexTip = this.tipPool[api.TipClass];

@@ -202,7 +202,7 @@ public class Unit
 	 */
 	public static int getScienceMaxLV(int type) {
 		int LV = 0;
-		List<APIBase> list = Config.instance.getApiList("039ca77ae38c6475dec5c793b3912a73");
+		List<APIBase> list = Config.instance.getApiList(Config.Science);
 		for (int i=0;i<list.Count;i++) {
 			if ((list[i] as ScienceAPI).Type == type) {
 				LV = System.Math.Max(LV, (list[i] as ScienceAPI).LV);
