@@ -94,95 +94,95 @@ public class Config
 	/// </summary>
 	public void addConfig(JsonData obj)
 	{
-		foreach (string current in (obj as IDictionary).Keys)
+		foreach (string name in (obj as IDictionary).Keys)
 		{
 			Tabel tabel = null;
-			if (this.TabelList.ContainsKey(current))
+			if (this.TabelList.ContainsKey(name))
 			{
-				tabel = this.TabelList[current];
+				tabel = this.TabelList[name];
 			}
 			else
 			{
 				tabel = new Tabel();
-                tabel.name = current;
+                tabel.name = name;
                 TabelList.Add(tabel.name, tabel);
             }
-			switch (current)
+			switch (name)
 			{
 				case Config.Tip:
-					tabel.addNode<TipAPI>(obj[current] as JsonData);
+					tabel.addNode<TipAPI>(obj[name]);
 					break;
 				case Config.Sound:
-					tabel.addNode<SoundAPI>(obj[current] as JsonData);
+					tabel.addNode<SoundAPI>(obj[name]);
 					break;
 				case Config.Bone:
-					tabel.addNode<BoneAPI>(obj[current] as JsonData);
+					tabel.addNode<BoneAPI>(obj[name]);
 					break;
 				case Config.PubRecruit:
-					tabel.addNode<PubRecruitAPI>(obj[current] as JsonData);
+					tabel.addNode<PubRecruitAPI>(obj[name]);
 					break;
 				case Config.HeroProfession:
-					tabel.addNode<HeroProfessionAPI>(obj[current] as JsonData);
+					tabel.addNode<HeroProfessionAPI>(obj[name]);
 					break;
 				case Config.GeXing:
-					tabel.addNode<GeXingAPI>(obj[current] as JsonData);
+					tabel.addNode<GeXingAPI>(obj[name]);
 					break;
 				case Config.Equipment:
-					tabel.addNode<EquipmentAPI>(obj[current] as JsonData);
+					tabel.addNode<EquipmentAPI>(obj[name]);
 					break;
 				case Config.Material:
-					tabel.addNode<MaterialAPI>(obj[current] as JsonData);
+					tabel.addNode<MaterialAPI>(obj[name]);
 					break;
 				case Config.EnchantmentName:
-					tabel.addNode<EnchantmentNameAPI>(obj[current] as JsonData);
+					tabel.addNode<EnchantmentNameAPI>(obj[name]);
 					break;
 				case Config.Maze:
-					tabel.addNode<MazeAPI>(obj[current] as JsonData);
+					tabel.addNode<MazeAPI>(obj[name]);
 					break;
 				case Config.AdvenEvent:
-					tabel.addNode<AdvenEventAPI>(obj[current] as JsonData);
+					tabel.addNode<AdvenEventAPI>(obj[name]);
 					break;
 				case Config.Skin:
-					tabel.addNode<SkinAPI>(obj[current] as JsonData);
+					tabel.addNode<SkinAPI>(obj[name]);
 					break;
 				case Config.Stranger:
-					tabel.addNode<StrangerAPI>(obj[current] as JsonData);
+					tabel.addNode<StrangerAPI>(obj[name]);
 					break;
 				case Config.ChainAddition:
-					tabel.addNode<ChainAdditionAPI>(obj[current] as JsonData);
+					tabel.addNode<ChainAdditionAPI>(obj[name]);
 					break;
 				case Config.Action:
-					tabel.addNode<ActionAPI>(obj[current] as JsonData);
+					tabel.addNode<ActionAPI>(obj[name]);
 					break;
 				case Config.SkillAPI:
-					tabel.addNode<SkillAPI>(obj[current] as JsonData);
+					tabel.addNode<SkillAPI>(obj[name]);
 					break;
 				case Config.Monster:
-					tabel.addNode<MonsterAPI>(obj[current] as JsonData);
+					tabel.addNode<MonsterAPI>(obj[name]);
 					break;
 				case Config.EquipSkin:
-					tabel.addNode<EquipSkinAPI>(obj[current] as JsonData);
+					tabel.addNode<EquipSkinAPI>(obj[name]);
 					break;
 				case Config.LeaderSkin:
-					tabel.addNode<LeaderSkinAPI>(obj[current] as JsonData);
+					tabel.addNode<LeaderSkinAPI>(obj[name]);
 					break;
 				case Config.RandomSkin:
-					tabel.addNode<RandomSkinAPI>(obj[current] as JsonData);
+					tabel.addNode<RandomSkinAPI>(obj[name]);
 					break;
 				case Config.Science:
-					tabel.addNode<ScienceAPI>(obj[current] as JsonData);
+					tabel.addNode<ScienceAPI>(obj[name]);
 					break;
 				case Config.Currency:
-					tabel.addNode<CurrencyAPI>(obj[current] as JsonData);
+					tabel.addNode<CurrencyAPI>(obj[name]);
 					break;
 				case Config.SmithPage:
-					tabel.addNode<SmithPageAPI>(obj[current] as JsonData);
+					tabel.addNode<SmithPageAPI>(obj[name]);
 					break;
 				case Config.ActionTime:
-					tabel.addNode<ActionTimeAPI>(obj[current] as JsonData);
+					tabel.addNode<ActionTimeAPI>(obj[name]);
 					break;
 				case Config.NewPlayer:
-					tabel.addNode<NewPlayerAPI>(obj[current] as JsonData);
+					tabel.addNode<NewPlayerAPI>(obj[name]);
 					break;
 			}
 		}

@@ -64,7 +64,7 @@ public class EventManager
 		if (eventList.ContainsKey(eventName))
 		{
 			Action<FrameEvent> action = eventList[eventName].Find((Action<FrameEvent> i) => i == callBack);
-			return action == null ? false : true;
+			return action != null;
 		}
 		return false;
 	}

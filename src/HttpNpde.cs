@@ -53,9 +53,9 @@ public class HttpNpde
 		}
 		if (obj != null)
 		{
-			foreach (KeyValuePair<string, string> current in obj)
+			foreach (KeyValuePair<string, string> field in obj)
 			{
-				form.AddField(current.Key, current.Value);
+				form.AddField(field.Key, field.Value);
 			}
 		}
 		string _url = Common.serviceUrl + "?" + this.Command;
@@ -119,10 +119,9 @@ public class HttpNpde
             if (obj != null)
             {
                 text = "t=" + this.Command + ",";
-                foreach (KeyValuePair<string, string> current2 in obj)
+                foreach (KeyValuePair<string, string> field in obj)
                 {
-                    string str = text;
-                    text = str + current2.Key + "=" + current2.Value + ",";
+                    text += field.Key + "=" + field.Value + ",";
                 }
             }
 

@@ -27,16 +27,16 @@ public class Tabel
 	{
 		for (int i = 0; i < list.Count; i++)
 		{
-			T t = Activator.CreateInstance<T>();
+			T t = new T();
 			IDictionary dictionary = list[i];
 			Type type = t.GetType();
-			foreach (string text in dictionary.Keys)
+			foreach (string key in dictionary.Keys)
 			{
-				PropertyInfo property = type.GetProperty(text);
+				PropertyInfo property = type.GetProperty(key);
 				if (property != null)
 				{
-					t.Key.Add(text, Convert.ChangeType(dictionary[text].ToString(), property.PropertyType));
-                    property.SetValue(t, Convert.ChangeType(dictionary[text].ToString(), property.PropertyType), null);
+					t.Key.Add(key, Convert.ChangeType(dictionary[key].ToString(), property.PropertyType));
+                    property.SetValue(t, Convert.ChangeType(dictionary[key].ToString(), property.PropertyType), null);
 				}
 			}
 			this.apiList.Add(t);
@@ -55,8 +55,7 @@ public class Tabel
 			for (int j = 0; j < keys.Count; j++)
 			{
                 // Each key must exist in every row checked. An empty keys list matches nothing.
-                bool flag = (this.apiList[i].Key[keys[j]].ToString() == values[j].ToString());
-				if (!flag)
+				if (this.apiList[i].Key[keys[j]].ToString() != values[j].ToString())
 				{
 					break;
 				}
@@ -73,8 +72,7 @@ public class Tabel
 	{
 		for (int i = 0; i < this.apiList.Count; i++)
 		{
-			bool flag = this.apiList[i].Key[key].ToString() == value.ToString();
-			if (flag)
+			if (this.apiList[i].Key[key].ToString() == value.ToString())
 			{
 				return this.apiList[i];
 			}
@@ -86,8 +84,7 @@ public class Tabel
 	{
 		for (int i = 0; i < this.apiList.Count; i++)
 		{
-			bool flag = int.Parse(this.apiList[i].Key["ID"].ToString()) == id;
-			if (flag)
+			if (int.Parse(this.apiList[i].Key["ID"].ToString()) == id)
 			{
 				return this.apiList[i];
 			}

@@ -14,15 +14,12 @@ public class Trajectory : voBase
 		JsonData jsonData = JsonMapper.ToObject(value["Value"].ToString());
 		for (int i = 0; i < jsonData.Count; i++)
 		{
-			int num = int.Parse(jsonData[i][0].ToString());
-			int num2 = int.Parse(jsonData[i][1].ToString());
-			int num3 = int.Parse(jsonData[i][2].ToString());
-			List<List<int>> stepList = this.StepList;
-			List<int> list = new List<int>();
-			list.Add(num);
-			list.Add(num2);
-			list.Add(num3);
-			stepList.Add(list);
+			this.StepList.Add(new List<int>
+			{
+				int.Parse(jsonData[i][0].ToString()),
+				int.Parse(jsonData[i][1].ToString()),
+				int.Parse(jsonData[i][2].ToString())
+			});
 		}
 	}
 }

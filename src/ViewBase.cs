@@ -112,13 +112,9 @@ public class ViewBase : ICycle {
 		
 		// The prefab is loaded and built only on the first open; later opens only re-show it.
 		if (this.gameObject == null && !string.IsNullOrEmpty(uiPath)) {
-			GameObject gameobject = null;
+			UnityEngine.Object assetObject = Resources.Load(uiPath);
 			
-			UnityEngine.Object assetObject = null;
-			
-			assetObject = Resources.Load(uiPath);
-			
-			gameobject = assetObject != null ? UnityEngine.Object.Instantiate(assetObject) as GameObject : null;
+			GameObject gameobject = assetObject != null ? UnityEngine.Object.Instantiate(assetObject) as GameObject : null;
 			if (gameobject == null) {
 				FrameCore.instance.Msg.addMsg("未找到对象：" + uiPath);
 				return ;

@@ -20,8 +20,6 @@ public class ViewLayer {
 		rect.anchorMax = Vector2.one;
 		rect.pivot = new Vector2(0, 1);
 		rect.localScale = new Vector3(1, 1, 1);
-		
-		this.Layer = sort;
 	}
 	
 	/// <summary>
