@@ -77,7 +77,7 @@ public class DeBugProject
         public enum AdvenID { 违禁品交易事件 = 6, 魔鬼的交易 = 7 }
 
         /// <summary>
-        /// Type 1 is currency (HttpNpde.UpDataItem); items are the other type.
+        /// Type 1 is currency (HttpNode.UpDataItem); items are the other type.
         /// </summary>
         public enum RewardEnum { 物品 = 2 }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
-/// Sends commands as HttpNpde coroutines and is attached to the UIRoot object on first use.
+/// Sends commands as HttpNode coroutines and is attached to the UIRoot object on first use.
 /// </summary>
 public class HttpManage : MonoBehaviour
 {
@@ -13,7 +13,7 @@ public class HttpManage : MonoBehaviour
     /// </summary>
     private List<string> ExcludeCMD = new List<string> { "9002", "4006", "3001", "8001" };
 
-    private Dictionary<string, HttpNpde> List = new Dictionary<string, HttpNpde>();
+    private Dictionary<string, HttpNode> List = new Dictionary<string, HttpNode>();
 
     private Dictionary<string, float> OldSend = new Dictionary<string, float>();
 
@@ -29,7 +29,7 @@ public class HttpManage : MonoBehaviour
         }
     }
 
-    public void execute(string cmd, Dictionary<string, string> data = null, Action callBack = null, Action erroe = null)
+    public void execute(string cmd, Dictionary<string, string> data = null, Action callBack = null, Action error = null)
     {
         // Find gives null for unlisted commands, so the filter applies to all of them.
         if (string.IsNullOrEmpty(ExcludeCMD.Find((string i) => i == cmd)))
@@ -49,12 +49,12 @@ public class HttpManage : MonoBehaviour
                 OldSend.Add(cmd, Time.time);
             }
         }
-        // Each send has its own HttpNpde, so a send still in flight keeps its callbacks; List holds
+        // Each send has its own HttpNode, so a send still in flight keeps its callbacks; List holds
         // the latest one per command.
-        HttpNpde httpNpde = new HttpNpde();
-        httpNpde.Command = cmd;
-        List[cmd] = httpNpde;
-        StartCoroutine(httpNpde.Send(data, callBack, erroe));
+        HttpNode httpNode = new HttpNode();
+        httpNode.Command = cmd;
+        List[cmd] = httpNode;
+        StartCoroutine(httpNode.Send(data, callBack, error));
     }
 
     public void remove(string cmd)

@@ -13,12 +13,12 @@ public class LoadMentorLists : DataDecoding
 
         // Both lists are replaced each time, so nothing from a previous load survives. Teacher and
         // Student must be present.
-        modeldata.heroMentorLit = new List<HeroVO>();
+        modeldata.heroMentorList = new List<HeroVO>();
         modeldata.heroDiscipleList = new List<HeroVO>();
 
         for (int i = 0; i < value["Teacher"].Count; i++)
         {
-            modeldata.heroMentorLit.Add(HeroVO.createVO(value["Teacher"][i]));
+            modeldata.heroMentorList.Add(HeroVO.createVO(value["Teacher"][i]));
         }
 
         for (int i = 0; i < value["Student"].Count; i++)

@@ -774,7 +774,7 @@ public class ModelData : modelBase
     public List<TrainHeroVO> trainherolist = new List<TrainHeroVO>();
     public List<FriendVO> Friendlist = new List<FriendVO>();
     public List<HeroVO> FriendHerolist = new List<HeroVO>();
-    public List<HeroVO> heroMentorLit = new List<HeroVO>();
+    public List<HeroVO> heroMentorList = new List<HeroVO>();
     public List<HeroVO> heroDiscipleList = new List<HeroVO>();
     public List<TrainHeroVO> marketHeroList = new List<TrainHeroVO>();
     public List<TrainHeroVO> marketEquipList = new List<TrainHeroVO>();
@@ -800,7 +800,7 @@ public class ModelData : modelBase
     public AdvenInfoVO advenInfo;
     public int TrainGold, TrainDiam;
 
-    public int FromatHeroType = 1;
+    public int FormatHeroType = 1;
 
     public int ForgeTime;
     public EquipmentVO ForgeEquip;
@@ -937,11 +937,11 @@ public class Alert
     /// 出售物品确认窗口
     /// </summary>
     /// <param name="callBack"></param>
-    /// <param name="titile"></param>
-    public static void SellItem(Action<int, int> callBack, string titile,int type)
+    /// <param name="title"></param>
+    public static void SellItem(Action<int, int> callBack, string title,int type)
 	{
         core.openView<Alert_SellItem>();
-        core.View.getView<Alert_SellItem>().setData(callBack, titile, type);
+        core.View.getView<Alert_SellItem>().setData(callBack, title, type);
     }
 
     /// <summary>
@@ -1065,14 +1065,14 @@ public class Alert_AddFriend : AlertBase
             Core.Msg.addMsg("请输入好友名字");
             return;
         }
-        Core.call("6001", new Dictionary<string, string> { { "name", InputField_Name.text } }, sendHandel, null);
+        Core.call("6001", new Dictionary<string, string> { { "name", InputField_Name.text } }, sendHandler, null);
     }
 
     /// <summary>
     /// The dialog closes only after the server answers. A failed request leaves it open with the
     /// typed name.
     /// </summary>
-    void sendHandel()
+    void sendHandler()
     {
         Core.Msg.addMsg("请求已发出");
         closeView();

@@ -13,7 +13,7 @@ public class MsgManager
 
     private List<KeyValuePair<GameObject, int>> msgList = new List<KeyValuePair<GameObject, int>>();
 
-    public static MsgManager insrance
+    public static MsgManager instance
     {
         get
         {

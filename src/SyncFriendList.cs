@@ -17,11 +17,11 @@ public class SyncFriendList : DataDecoding
         {
             LitJson.JsonData jd = value[i];
 
-            FriendVO herovo = FriendVO.createVO(jd);
+            FriendVO friendvo = FriendVO.createVO(jd);
             // Friends already known by Id stay unchanged; only new ones are added.
-            if (!modeldata.Friendlist.Any(k => k.Id == herovo.Id))
+            if (!modeldata.Friendlist.Any(k => k.Id == friendvo.Id))
             {
-                modeldata.Friendlist.Add(herovo);
+                modeldata.Friendlist.Add(friendvo);
             }
 
         }

@@ -15,12 +15,12 @@ public class SyncMessageCenter:DataDecoding
         for (int i = 0; i < value.Count; i++)
         {
             LitJson.JsonData jd = value[i];
-            MsgCenterVO material = MsgCenterVO.createVO(jd);
+            MsgCenterVO msgvo = MsgCenterVO.createVO(jd);
             // Messages already cached by Id are skipped, so a repeat sync never changes their
             // IsGet or data.
-            if (!modeldata.MsgCenterList.Any(k => k.Id == material.Id))
+            if (!modeldata.MsgCenterList.Any(k => k.Id == msgvo.Id))
             {
-                modeldata.MsgCenterList.Add(material);
+                modeldata.MsgCenterList.Add(msgvo);
             }
 
         }

@@ -99,7 +99,7 @@ public class Unit
 		}
 	}
 
-	public static List<VO> ForamtList<T>(List<T> list) {
+	public static List<VO> FormatList<T>(List<T> list) {
 		List<VO> VOlist = new List<VO>();
 		for (int i=0;i<list.Count;i++) {
 			VOlist.Add(list[i] as VO);

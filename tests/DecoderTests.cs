@@ -143,7 +143,7 @@ public class HeroTests
         H.Call("4004", "{'ret':0,'data':{'Gold':11,'Diam':12}}");
         Assert.Equal((11, 12), (m.TrainGold, m.TrainDiam));
         H.Call("4005", "{'ret':0,'data':{'Teacher':[{'Id':5}],'Student':[{'Id':6},{'Id':7}]}}");
-        Assert.Equal((1, 2), (m.heroMentorLit.Count, m.heroDiscipleList.Count));
+        Assert.Equal((1, 2), (m.heroMentorList.Count, m.heroDiscipleList.Count));
         H.Call("4006", "{'ret':0,'data':{'Id':8}}");
         Assert.Equal(8, m.previewHero.Id);
         string train = "{'ret':0,'data':[{'Id':2,'PType':0,'Data':{'Id':2}},{'Id':9,'PType':0,'Data':{'Id':9}}]}";

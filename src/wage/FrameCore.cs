@@ -33,7 +33,7 @@ namespace wage
         {
             get
             {
-                return MsgManager.insrance;
+                return MsgManager.instance;
             }
         }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 /// One request per command: posts a form, then applies config, rewards and data from the reply and
 /// notifies listeners.
 /// </summary>
-public class HttpNpde
+public class HttpNode
 {
 	public string Command;
 
@@ -27,7 +27,7 @@ public class HttpNpde
     /// </summary>
     private List<string> MandatoryCMD = new List<string>() { "5001", "5002", "6002", "6004", "2005", "2006" };
 
-    public HttpNpde()
+    public HttpNode()
     {
         this.Command = string.Empty;
         this.model = wage.FrameCore.instance.Model.getModel<ModelData>();
