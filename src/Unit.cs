@@ -55,7 +55,7 @@ public class Unit
 	/// rows and height 3*50+2*10=170.
 	/// </summary>
 	public static void setGridListData<T>(List<VO> dataList, List<T> nodeList, List<T> nodePool, string nodePrefab,
-		Transform Parent, int LineCount, int nodeH, System.Action<VO> clickBack = null, bool Resize = true) where T : MonoBehaviour,IAudoLayoutNode {
+		Transform Parent, int LineCount, int nodeH, System.Action<VO> clickBack = null, bool Resize = true) where T : MonoBehaviour,IAutoLayoutNode {
 		
 		for (int i=0;i < dataList.Count;i++) {
 			T node;

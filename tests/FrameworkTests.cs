@@ -130,7 +130,7 @@ public class EventTests
     }
 }
 
-public class Node : MonoBehaviour, IAudoLayoutNode
+public class Node : MonoBehaviour, IAutoLayoutNode
 {
     public Text Text_Title { get; set; }
     public void SetData(VO vo, Action<VO> clickBack) => Text_Title.text = vo.getStrV("Name");
